@@ -15,6 +15,7 @@ public class RewardNode : MonoBehaviour
     }
     public void buySuccess()
     {
+        FindObjectOfType<buttonEvents>().buySuccess();
     }
 
     void test()

@@ -16,6 +16,8 @@ namespace UnityEngine
 
         public static void DontDestroyOnLoad(Object target) => ((target as GameObject) ?? ((Component)target).gameObject).kept = true;
 
+        public static T FindObjectOfType<T>() where T : Component => Host.objects.Where(o => o.activeSelf).Select(o => o.GetComponent<T>()).FirstOrDefault(found => found != null);
+
         public static implicit operator bool(Object exists) => exists != null && !exists.destroyed;
     }
 
