@@ -5,7 +5,7 @@ using UnityEngine.UI;
 
 public static class Scenes
 {
-    /// <summary>A fresh launch of the game: the scenes registered, Constant's channel set when given, scene 0 loaded.</summary>
+    /// <summary>A fresh launch of the game: the scenes registered, Constant's channel and SimilarGames' url set when given, scene 0 loaded.</summary>
     public static void Launch(string channel = null, string gamesUrl = null)
     {
         Host.Register(("Health", () => HealthScene(channel)), ("First", FirstScene), ("Menu", MenuScene), ("Game", () => GameScene(gamesUrl)));
@@ -72,6 +72,7 @@ public static class Scenes
         game.similarGamesPanel.thisAnimator = similar.AddComponent<Animator>();
         game.similarGamesPanel.panelToDisplay = Hidden("SimilarPanel");
         game.similarGamesPanel.imageToDisplay = new GameObject("SimilarImage").AddComponent<Image>();
+        if (gamesUrl != null) game.similarGamesPanel.url = gamesUrl;
         game.resultDia = Hidden("Result");
         game.resultDia.AddComponent<DialogMgr>();
         game.resultText = new GameObject("ResultText").AddComponent<Text>();

@@ -10,12 +10,16 @@ using Xunit;
 public abstract class Play
 {
     protected readonly StringWriter log = new StringWriter();
+    /// <summary>The cross-promotion server stand-in, stubs/games-server, through a file:// url.</summary>
+    protected static readonly string gamesServer = Path.Combine(AppContext.BaseDirectory, "games-server");
 
+    /// <summary>A fresh launch on a device of its own: an empty persistentDataPath.</summary>
     protected void Launch(string channel = "oppo")
     {
         log.GetStringBuilder().Clear();
         Console.SetOut(log);
-        Scenes.Launch(channel);
+        Application.persistentDataPath = Directory.CreateTempSubdirectory("liedetector").FullName;
+        Scenes.Launch(channel, new Uri(gamesServer + "/").AbsoluteUri);
         Host.Run(0.1f);
     }
 

@@ -21,7 +21,7 @@ public class SimilarGames : MonoBehaviour
     public bool alreadyClicked = false;
 
    
-    string url = "https://games.example/";
+    public string url = "https://games.example/";
     string thisGame = "liedetector"; 
 
 
@@ -171,7 +171,7 @@ public class SimilarGames : MonoBehaviour
             print("NOT LATEST IMAGE");
             lastUpdatedDate = similarGameDetails[0];
             lastUpdatedLink = similarGameDetails[1];
-
+            StartCoroutine(LoadSimilarGameImageFromWeb());
         }
 
 
