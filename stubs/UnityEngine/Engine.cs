@@ -40,10 +40,13 @@ namespace UnityEngine
         {
             bool waking = value && !activeSelf;
             activeSelf = value;
-            if (waking && !Host.building)
-            {
-                foreach (var behaviour in components.OfType<MonoBehaviour>().ToList()) Host.Wake(behaviour);
-            }
+            if (waking && !Host.building) Wake();
+        }
+
+        /// <summary>Awake (the first time) and OnEnable on each of its behaviours.</summary>
+        internal void Wake()
+        {
+            foreach (var behaviour in components.OfType<MonoBehaviour>().ToList()) Host.Wake(behaviour);
         }
 
         public T GetComponent<T>() where T : Component => components.OfType<T>().FirstOrDefault();
@@ -179,10 +182,7 @@ namespace UnityEngine
             building = true;
             scenes[index].build();
             building = false;
-            foreach (var made in objects.Skip(first).Where(o => o.activeSelf).ToList())
-            {
-                foreach (var behaviour in made.components.OfType<MonoBehaviour>().ToList()) Wake(behaviour);
-            }
+            foreach (var made in objects.Skip(first).Where(o => o.activeSelf).ToList()) made.Wake();
         }
 
         static void Drop(List<GameObject> dropped)
@@ -215,7 +215,7 @@ namespace UnityEngine
         {
             bool more = false;
             try { more = routine.steps.MoveNext(); }
-            catch (Exception e) { Debug.Log(e.GetType().Name + ": " + e.Message); }
+            catch (Exception e) { Log(e); }
             if (!more)
             {
                 routines.Remove(routine);
@@ -231,9 +231,11 @@ namespace UnityEngine
             var found = behaviour.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
             if (found == null) return false;
             try { found.Invoke(behaviour, null); }
-            catch (TargetInvocationException e) { Debug.Log(e.InnerException.GetType().Name + ": " + e.InnerException.Message); }
+            catch (TargetInvocationException e) { Log(e.InnerException); }
             return true;
         }
+
+        static void Log(Exception e) => Debug.Log(e.GetType().Name + ": " + e.Message);
     }
 
     public static class Time
