@@ -13,20 +13,24 @@ public abstract class Play
     /// <summary>The cross-promotion server stand-in, stubs/games-server, through a file:// url.</summary>
     protected static readonly string gamesServer = Path.Combine(AppContext.BaseDirectory, "games-server");
 
-    /// <summary>A fresh launch on a device of its own: an empty persistentDataPath.</summary>
-    protected void Launch(string channel = "oppo")
+    /// <summary>A fresh launch on a device of its own: no saved preferences, an empty persistentDataPath; again: the same device.</summary>
+    protected void Launch(string channel = "oppo", bool again = false)
     {
         log.GetStringBuilder().Clear();
         Console.SetOut(log);
-        Application.persistentDataPath = Directory.CreateTempSubdirectory("liedetector").FullName;
+        if (!again)
+        {
+            PlayerPrefs.DeleteAll();
+            Application.persistentDataPath = Directory.CreateTempSubdirectory("liedetector").FullName;
+        }
         Scenes.Launch(channel, new Uri(gamesServer + "/").AbsoluteUri);
         Host.Run(0.1f);
     }
 
     /// <summary>From the health advice through the splash and the menu into the game.</summary>
-    protected void ToGame(string channel = "oppo")
+    protected void ToGame(string channel = "oppo", bool again = false)
     {
-        Launch(channel);
+        Launch(channel, again);
         Host.Run(3);
         Press("First", "goNext");
         Press("Menu", "goNext");

@@ -14,13 +14,15 @@ public class PurchaseTests : Play
     }
 
     [Fact]
-    public void PaidPurchaseReachesTheGameThroughRewardNode()
+    public void PaidPurchaseReachesTheGameThroughRewardNodeAndOutlivesTheLaunch()
     {
         ToGame();
         UnityPlayerActivity.current.paid = true;
         Press("Game", "clickBuy");
         Assert.False(Shown("Order"));
         Assert.Equal(7, PlayerPrefs.GetInt("trueNum"));
+        ToGame(again: true);
+        Assert.False(Shown("Order"));
     }
 
     [Fact]

@@ -22,7 +22,6 @@ public class Constant : MonoBehaviour
     }
     void Awake()
     {
-        PlayerPrefs.DeleteAll();
         instance = this;
         Debug.Log("Constant Start");
         if (videoRewarded == null)

@@ -257,7 +257,7 @@ namespace UnityEngine
         public static int Range(int minInclusive, int maxExclusive) => random.Next(minInclusive, maxExclusive);
     }
 
-    /// <summary>Kept in memory: Constant.Awake deletes them all at each launch anyway.</summary>
+    /// <summary>Kept in memory: a launch in the same process keeps them, as a device does.</summary>
     public static class PlayerPrefs
     {
         static readonly Dictionary<string, object> prefs = new Dictionary<string, object>();
