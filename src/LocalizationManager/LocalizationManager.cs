@@ -11,8 +11,8 @@ public class LocalizationManager
 	/// </summary>
 	public string language = "zh";
 
-	Dictionary<string, string> dic1 = new Dictionary<string, string>();
-	Dictionary<string, string> dic2 = new Dictionary<string, string>();
+	Dictionary<string, string> chineseTexts = new Dictionary<string, string>();
+	Dictionary<string, string> englishTexts = new Dictionary<string, string>();
 	/// <summary>
 	/// 构造函数，加载文字信息
 	/// </summary>
@@ -28,7 +28,7 @@ public class LocalizationManager
 				continue;
 			}
 			string[] splits = line.Split('=');
-			dic1.Add(splits[0],splits[1]);
+			chineseTexts.Add(splits[0],splits[1]);
 		}
 		 binAsset = Resources.Load<TextAsset>(english);
 		 text = binAsset.text;
@@ -40,7 +40,7 @@ public class LocalizationManager
 				continue;
 			}
 			string[] splits = line.Split('=');
-			dic2.Add(splits[0], splits[1]);
+			englishTexts.Add(splits[0], splits[1]);
 		}
 	}
 	public static LocalizationManager GetInstance
@@ -83,22 +83,22 @@ public class LocalizationManager
 	{
 		if (language ==chinese)
 		{
-			if (!dic1.ContainsKey(key))
+			if (!chineseTexts.ContainsKey(key))
 			{
 				return null;
 			}
 			string value = null;
 			
-			dic1.TryGetValue(key, out value);
+			chineseTexts.TryGetValue(key, out value);
 			return value;
 		}else
 		{
-			if (!dic2.ContainsKey(key))
+			if (!englishTexts.ContainsKey(key))
 			{
 				return null;
 			}
 			string value = null;
-			dic2.TryGetValue(key, out value);
+			englishTexts.TryGetValue(key, out value);
 			return value;
 		}
 		
