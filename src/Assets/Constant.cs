@@ -33,9 +33,7 @@ public class Constant : MonoBehaviour
     public AndroidJavaObject getAndroidJo()
     {
         AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
-
-        return jo;
+        return jc.GetStatic<AndroidJavaObject>("currentActivity");
     }
     public void androidJni(string name)
     {
