@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class JobTests : Play
+public class GameTests : Play
 {
     [Fact]
     public void HealthAdviceShowsThreeSecondsExceptForNoneAndOverseas()
